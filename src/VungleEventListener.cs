@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no event handlers.
+/// </summary>
+public class VungleEventListener : MonoBehaviour {
+	
+}
