@@ -110,7 +110,7 @@ public class Enemy : MonoBehaviour
     		source.Play();
     		
     		// hp is float and damage is int. With ENEMY_HP 3 and damage 1, the third hit kills.
-    		if(hp <= 0)
+    		if(hp <= 0 && !isGoingDown)
     		{
     			SoundManager.instance.PlayDeath();
 
