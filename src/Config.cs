@@ -89,9 +89,7 @@ public class Config : MonoBehaviour
 
 	public static float getFloat (string key)
 	{
-		// float.Parse uses the current culture, so a value such as "1.5" depends on the device's
-		// decimal separator.
-		return float.Parse((string) getValue(key));
+		return float.Parse((string) getValue(key), System.Globalization.CultureInfo.InvariantCulture);
 	}
 
 	public static int getInt (string key)

@@ -84,7 +84,7 @@ public class Enemy : MonoBehaviour
 		{			
 			// Clearing the tag hides the falling wreck from EndWave's Enemy-tagged count and from
 			// missiles tracking by tag.
-			this.tag = "";
+			this.tag = "Untagged";
 			// The wreck moves down and forward at the same speed.
 			this.transform.position += new Vector3(0, - speed * Time.deltaTime, -speed * Time.deltaTime);
 			this.transform.Rotate(new Vector3(0,rotateSpeed * Time.deltaTime, 0));

@@ -352,8 +352,10 @@ public class GUIBridge : MonoBehaviour
 			NoAdSoExitApp();
 		}
 
-		// Each call adds the handlers again, so repeated Escape presses stack duplicate
-		// subscriptions.
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= NoAdSoExitApp;
+		AdMobAndroidManager.interstitialDismissingScreenEvent -= Application.Quit;
+		AdMobAndroidManager.leavingApplicationEvent -= Application.Quit;
+		AdMobAndroidManager.interstitialReceivedAdEvent -= AdsManager.instance.adMobInterstitialReceivedAdEvent;
 		AdMobAndroidManager.interstitialFailedToReceiveAdEvent += NoAdSoExitApp;
 		AdMobAndroidManager.interstitialDismissingScreenEvent += Application.Quit;
 		AdMobAndroidManager.leavingApplicationEvent += Application.Quit;

@@ -42,7 +42,7 @@ public class GameTests
 		Assert.InRange(ScoreManager.instance.GetScore() - score, 100f, 120f);
 		Assert.InRange(BulletManager.instance.bulletShooted, 28, 34);
 		Assert.True(BulletManager.instance.hitBullet >= 3);
-		Assert.Equal("", enemy.tag);
+		Assert.Equal("Untagged", enemy.tag);
 	}
 
 	[Fact]
@@ -58,7 +58,7 @@ public class GameTests
 		Assert.False(UICamera.Touch("MissileButton", true, true));
 		Assert.Single(Engine.objects, o => o.name == "playerMissile" && o.activeSelf);
 		Engine.Run(2f);
-		Assert.Equal("", near.tag);
+		Assert.Equal("Untagged", near.tag);
 		Assert.Equal("Enemy", far.tag);
 		Assert.InRange(fill.fillAmount, 0.15f, 0.17f);
 		Engine.Run(11f);
