@@ -362,6 +362,11 @@ public class GUIBridge : MonoBehaviour
 		AdMobAndroidManager.interstitialReceivedAdEvent += AdsManager.instance.adMobInterstitialReceivedAdEvent;
 	}
 
+	void OnDestroy()
+	{
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= NoAdSoExitApp;
+	}
+
 	public void NoAdSoExitApp(string s = "")
 	{
 		Application.Quit();
