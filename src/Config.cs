@@ -39,7 +39,7 @@ public class Config : MonoBehaviour
 	
 	public static readonly string MISSILE_DAMAGE = "MissileDamage";
 	public static readonly string MISSILE_SPEED = "MissileSpeed";
-	public static readonly string MISSILE_LEFE_TIME = "MissileLifeTime";
+	public static readonly string MISSILE_LIFE_TIME = "MissileLifeTime";
 
 	public static readonly string SCORE_PER_SEC = "ScorePerSec";
 	public static readonly string SCORE_ENEMY = "ScoreEnemy";

@@ -36,7 +36,7 @@ public class MissileControl : MonoBehaviour
 		transform.position += transform.forward * moveSpeed * Time.deltaTime;
 
 		timer += Time.deltaTime;
-		if (timer > Config.getFloat(Config.MISSILE_LEFE_TIME))
+		if (timer > Config.getFloat(Config.MISSILE_LIFE_TIME))
 		{
 			Destroy(gameObject);
 		}
