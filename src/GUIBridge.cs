@@ -217,7 +217,7 @@ public class GUIBridge : MonoBehaviour
 				Unibiller.restoreTransactions();
 				break;
 			case "RemoveAds":
-				UnibillScript.Buy("removeads");
+				UnibillScript.Buy(IDs.REMOVE_ADS);
 				break;
 
 			case "Deluxe":
@@ -230,7 +230,7 @@ public class GUIBridge : MonoBehaviour
 				}
 				else
 				{
-					UnibillScript.Buy("deluxmode");
+					UnibillScript.Buy(IDs.MODE_DELUXE);
 				}
 				// Clearing hasVungle makes the next TryAgain show a modal ad first.
 				hasVungle = false;
@@ -249,7 +249,7 @@ public class GUIBridge : MonoBehaviour
 				}
 				else
 				{
-					UnibillScript.Buy("funmode");
+					UnibillScript.Buy(IDs.MODE_FUN);
 				}
 				break;
 			case "Kid":
@@ -261,7 +261,7 @@ public class GUIBridge : MonoBehaviour
 				}
 				else
 				{
-					UnibillScript.Buy("kidsmode");
+					UnibillScript.Buy(IDs.MODE_KID);
 				}
 				break;
 			case "Baby":
@@ -273,7 +273,7 @@ public class GUIBridge : MonoBehaviour
 				}
 				else
 				{
-					UnibillScript.Buy("babymode");
+					UnibillScript.Buy(IDs.MODE_BABY);
 				}
 				break;
 
