@@ -59,21 +59,19 @@ public class BulletManager : MonoBehaviour
 		
 		missileButtonBackground = missileButton.transform.Find("Background").GetComponent<UISprite>();
 		
-		bulletSource = new AudioSource();
 		GameObject obj;
 		obj = new GameObject("Player");
        	obj.transform.parent = this.gameObject.transform;
 		bulletSource = obj.AddComponent ("AudioSource") as AudioSource;
 		bulletSource.clip = fireBullet;
 		
-		missileSource = new AudioSource();
 		obj = new GameObject("Player");
        	obj.transform.parent = this.gameObject.transform;
 		missileSource = obj.AddComponent ("AudioSource") as AudioSource;
 		missileSource.clip = fireMissile;
 		
 		// A "sound" pref of 0 means sound on. SoundManager likewise mutes only on 1.
-		isSound = PlayerPrefs.GetInt("sound") == 0 ? true : false;
+		isSound = PlayerPrefs.GetInt("sound") == 0;
 	}
 	
 	// Update is called once per frame

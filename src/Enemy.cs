@@ -56,7 +56,6 @@ public class Enemy : MonoBehaviour
 		speed = WaveManager.instance.GetEnemySpeed();
 		
 		clip = Resources.Load("Sound/EnemyHitBullet") as AudioClip;
-		source = new AudioSource();
 		GameObject obj = new GameObject("sound");
 
        	obj.transform.parent = this.gameObject.transform;

@@ -30,8 +30,6 @@ public class SoundManager : MonoBehaviour
 		
 		for (int i=0; i<clips.Length; i++) 
 		{
-			sources[i] = new AudioSource();
-			
 			GameObject obj = new GameObject("sound");
 			obj.transform.parent = this.gameObject.transform;
 			
