@@ -99,9 +99,9 @@ public class BulletManager : MonoBehaviour
 				
 				// The aim point sits 1.7 units above the crosshair. It is projected to the screen
 				// and cast back as a camera ray.
-				Vector3 wep = Camera.main.WorldToScreenPoint(crosshair.transform.position + new Vector3(0,1.7f,0));
+				Vector3 screenPoint = Camera.main.WorldToScreenPoint(crosshair.transform.position + new Vector3(0,1.7f,0));
 				
-				Ray ray = Camera.main.ScreenPointToRay(wep);
+				Ray ray = Camera.main.ScreenPointToRay(screenPoint);
 				RaycastHit raycastHit;
 				
 				// The return value is not used. A miss leaves the hit's collider null, which the
