@@ -123,9 +123,9 @@ public class GUIBridge : MonoBehaviour
 		}
 
 		// Held buttons are polled every frame, so holding fire calls FireBullet each frame.
-		for (int i = pressedButtonList.Count, j = 0; j < i; j++)
+		for (int i = 0; i < pressedButtonList.Count; i++)
 		{
-			string buttonName = pressedButtonList[j];
+			string buttonName = pressedButtonList[i];
 			switch (buttonName)
 			{
 				case FIRE_BUTTON:
